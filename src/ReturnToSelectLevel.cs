@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+
+public class ReturnToSelectLevel : MyButton
+{
+    protected override void ConcreteClickEvent()
+    {
+        // Saves the current level so the selection screen can return to it.
+        System.Action action = ()=>{
+            PlayerPrefs.SetInt("currentLevel", win.level);
+            SceneManager.LoadScene(1);
+            Time.timeScale = 1;
+        };
+
+        StartCoroutine(MyInvoke.Delay(action, 0.2f));
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Slides the upright block one way when it enters this tile; the block's move input is locked for
+/// the whole slide.
+/// </summary>
+public class TranslationMark : MonoBehaviour {
+    public direction direct;
+    static float complete_time = 0.2f;
+    Vector3 d;
+    GameObject hero;
+    AudioSource audio;
+    // Use this for initialization
+    void Start() {
+        audio = GameObject.Find("TranslationSound").GetComponent<AudioSource>();
+        this.hero = GameObject.Find("Hero");
+        if (direct == direction.up) {
+            d = new Vector3(0, 0, 1);
+        } else if (direct == direction.down) {
+            d = new Vector3(0, 0, -1);
+        } else if (direct == direction.left) {
+            d = new Vector3(-1, 0, 0);
+        } else if (direct == direction.right) {
+            d = new Vector3(1, 0, 0);
+        }
+    }
+
+    IEnumerator OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "hero" && hero.GetComponent<roll>().con == roll.condition.Upright)
+        {
+            audio.Play();
+            hero.GetComponent<roll>().canMove = false;
+            // The short delay lets the block settle on the tile before it starts sliding.
+            yield return new WaitForSeconds(0.1f);
+            StartCoroutine(trans());
+        }
+    }
+    IEnumerator trans() {
+        float time = 0;
+        // Speed is 2 / complete_time units per second, so about 2 units over 0.2 s; 43 and 47
+        // together decide the final cell.
+        while (time <= complete_time) {
+            hero.transform.position += d * Time.deltaTime * (2 / complete_time);
+            time += Time.deltaTime;
+            yield return null;
+        }
+        // Snap to whole units, since frame-based steps leave fractional drift.
+        hero.transform.position = new Vector3(Mathf.Round(hero.transform.position.x), Mathf.Round(hero.transform.position.y), Mathf.Round(hero.transform.position.z));
+        hero.GetComponent<roll>().canMove = true;
+    }
+}
