@@ -29,7 +29,7 @@ public class TranslationMark : MonoBehaviour {
 
     IEnumerator OnTriggerEnter(Collider other)
     {
-        if (other.tag == "hero" && hero.GetComponent<roll>().con == roll.condition.Upright)
+        if (other.tag == "hero" && hero.GetComponent<roll>().con == roll.condition.stand)
         {
             audio.Play();
             hero.GetComponent<roll>().canMove = false;

@@ -28,7 +28,7 @@ public class cubeFall :MonoBehaviour
             {
                 standMe = true;
                 //站在平台上，英雄的移动状态为静止 && 平台处于floating状态
-                if (Roll.con == rollCondition.Stop && fc.currentCondition == true)
+                if (Roll.con == roll.condition.stand && fc.currentCondition == true)
                 {
                     Fall();
                     //英雄已经掉落

@@ -22,8 +22,8 @@ public class orangeCube : MonoBehaviour
     {
         if (gameObject.tag == "hero")
         {
-            // Falling starts only once the hero has stopped. The count is cleared every frame.
-            if (flag != 0 && rl.con == rollCondition.Stop)
+            // Falling starts only while the hero stands upright. The count is cleared every frame.
+            if (flag != 0 && rl.con == roll.condition.stand)
             {
 
                 cube_beginFall = true;

@@ -20,7 +20,7 @@ public class ring : MonoBehaviour {
     void OnTriggerEnter(Collider other) {
         if (other.tag == "hero") {
             hero = other.gameObject.transform.parent.gameObject;
-            if (hero.GetComponent<roll>().con == roll.condition.Upright) {
+            if (hero.GetComponent<roll>().con == roll.condition.stand) {
                 flag = true;
                 hero.GetComponent<roll>().canMove = false;
                 audio.Play();

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, fresh game statics and its own save folder.</summary>
+public abstract class Play : IDisposable
+{
+    protected Play()
+    {
+        Engine.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "block-tests", Guid.NewGuid().ToString("N"));
+        GameInitScript.levelInfo.Clear();
+        GameInitScript.HighestLevel = 0;
+        GameUI.move = 0;
+        roll.isrolling = false;
+        win.isWin = false;
+        ShowGuide.show = true;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
+    }
+
+    /// <summary>Loads a level scene built by the given code and waits until the block can move.</summary>
+    protected static GameObject Level(Action build, string name = "Level1")
+    {
+        Engine.Scenes.Add((name, build));
+        Engine.Load(name);
+        var hero = GameObject.Find("Hero");
+        Assert.True(Engine.Until(() => hero.GetComponent<roll>().enabled));
+        return hero;
+    }
+
+    /// <summary>Holds the key until its roll has started, then lets the roll end.</summary>
+    protected static void Roll(KeyCode key)
+    {
+        Engine.Hold(key);
+        Assert.True(Engine.Until(() => roll.isrolling));
+        Engine.Release(key);
+        Engine.Until(() => !roll.isrolling);
+    }
+
+    protected static string Shown(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+}
