@@ -65,7 +65,7 @@ public static class Build
                 {
                     var b = Obj("border", border, at + new Vector3(0, 0.5f, 0));
                     b.tag = "border";
-                    Box(b, new Vector3(2, 2, 2), true);
+                    Box(b, new Vector3(1.8f, 2, 1.8f), true);
                     continue;
                 }
                 if (cell == 'G') Obj("ending", null, at, typeof(win));

@@ -42,15 +42,15 @@ public abstract class Mechanism : MonoBehaviour
         // The state is read from the first target only. All targets are expected to share it, and
         // the list must not be empty.
         targetCondition = targetObject[0].GetComponent<MarkCube>().markCubeCondition;
-        // Borders follow the state before the toggle, and they are updated even when a forever
-        // flag blocks the move.
-        ChangeBorderCondition();
         // foreverTrue leaves raised cubes up for good. foreverFalse leaves lowered cubes down for
         // good.
         if (foreverTrue && targetCondition)
             return;
         if (foreverFalse && !targetCondition)
             return;
+        // Borders follow the state before the toggle, so they stand over cubes that go down. They
+        // change only when the cubes move.
+        ChangeBorderCondition();
 
         foreach (GameObject go in targetObject)
         {

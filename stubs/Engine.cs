@@ -101,7 +101,7 @@ namespace Host
             time += deltaTime;
             sceneTime += deltaTime;
             fixedDue += deltaTime;
-            while (fixedDue >= Step - 1e-6)
+            while (fixedDue >= Step - 1e-7)
             {
                 fixedDue -= Step;
                 FixedStep();
@@ -154,8 +154,9 @@ namespace Host
 
         static void ForEachLive(string message)
         {
-            foreach (var b in behaviours.ToList())
-                if (b.started && Active(b)) Call(b, message);
+            // Those enabled during the pass get the message from the next pass on.
+            foreach (var b in behaviours.Where(b => b.started && Active(b)).ToList())
+                if (Active(b)) Call(b, message);
         }
 
         internal static void Added(Component c)
