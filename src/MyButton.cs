@@ -18,9 +18,15 @@ public abstract class MyButton : MonoBehaviour,IPointerClickHandler {
     {
     }
 
+    /// <summary>
+    /// The click sound is the AudioSource on "buttonclick", looked up here because subclasses such
+    /// as SelectLevelBtn declare their own Awake.
+    /// </summary>
     protected virtual void ButtonSound()
     {
-       
+        if (!clickAudio)
+            clickAudio = GameObject.Find("buttonclick").GetComponent<AudioSource>();
+        clickAudio.Play();
     }
 
     /// <summary>

@@ -6,8 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class test : MonoBehaviour {
 	private void Start () {
-		// Save key is "LevelSteps" plus the current level number, such as "LevelSteps3" for level
-		// 3.
-		GetComponent<Text> ().text = "Your Least Steps: " + ES2.Load<int> ("LevelSteps" + win.level.ToString());
+		// The least steps are kept in GameInitScript's record of the current level.
+		GetComponent<Text> ().text = "Your Least Steps: " + GameInitScript.GetLevelInfo(win.level).least_step;
 	}
 }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,5 +47,25 @@ public abstract class Play : IDisposable
         Engine.Until(() => !roll.isrolling);
     }
 
-    protected static string Shown(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    /// <summary>The build list BeginMenu (0), SelectLevel (1), Level1 ... Level5; the given code builds the first scene loaded.</summary>
+    protected static void Start(string scene, Action build)
+    {
+        foreach (var name in new[] { "BeginMenu", "SelectLevel", "Level1", "Level2", "Level3", "Level4", "Level5" })
+            Engine.Scenes.Add((name, name == scene ? build : () => { }));
+        Engine.Load(scene);
+    }
+
+    protected static string Active => SceneManager.GetActiveScene().name;
+
+    protected static Image Fade()
+    {
+        var fade = Build.UI("Image_Fade", Build.UI("Canvas", null), typeof(Image));
+        fade.SetActive(false);
+        return fade.GetComponent<Image>();
+    }
+
+    protected static T Button<T>(string name, GameObject parent = null) where T : Component =>
+        Build.UI(name, parent, typeof(T)).GetComponent<T>();
+
+    protected static string Shown(string name) => GameObject.Find(name).GetComponent<Text>().text;
 }
