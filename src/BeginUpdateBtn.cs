@@ -24,7 +24,7 @@ public class BeginUpdateBtn : MonoBehaviour, IPointerClickHandler
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        updater.DoUpdate("publish/vc", "http://updates.example/android/vc", "password");
+        updater.DoUpdate("publish/vc", PlayerPrefs.GetString("updateUrl", "http://updates.example/android/vc"), "password");
         transform.parent.Find("Text").GetComponent<Text>().text = "正在更新，请稍后";
         gameObject.SetActive(false);
         transform.parent.Find("Btn_No").gameObject.SetActive(false);

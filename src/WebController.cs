@@ -39,11 +39,11 @@ public class WebController : MonoBehaviour
        WWW w;
        if (form != null)
        {
-           w = new WWW("203.0.113.10:8000" + url, form);
+           w = new WWW(PlayerPrefs.GetString("server", "203.0.113.10:8000") + url, form);
        }
        else
        {
-           w = new WWW("203.0.113.10:8000" + url);
+           w = new WWW(PlayerPrefs.GetString("server", "203.0.113.10:8000") + url);
        }
        yield return w;
        if (w.error != null)
