@@ -120,7 +120,7 @@ public class MechanicsTests : Play
         g.tag = "sepHero";
         g.GetComponent<Rigidbody>().useGravity = false;
         Build.Box(g, new Vector3(2.1f, 2, 2.1f), true);
-        Build.Obj("boxCanvas", g);
+        Build.Obj("boxCanvas", g, default, typeof(MeshRenderer));
         return g;
     }
 
@@ -134,25 +134,31 @@ public class MechanicsTests : Play
         Engine.Frame(2);
     }
 
-    [Fact]
-    public void RingSplitsTheBlockIntoHalvesThatSwapControlAndRejoin()
+    /// <summary>Level with a ring at (6, 0) that splits the block into halves at (2, 1, -4) and (6, 1, -4).</summary>
+    static GameObject Split(Action<GameObject, GameObject> extra)
     {
-        GameObject h1 = null, h2 = null, button = null;
-        var hero = Level(() =>
+        return Level(() =>
         {
             Board("S...", "....", "....");
-            h1 = Half("sepHero1");
-            h2 = Half("sepHero2");
-            h1.AddComponent<combine>();
+            var h1 = Half("sepHero1");
+            var h2 = Half("sepHero2");
+            extra(h1, h2);
             h1.AddComponent<lose>();
             h2.AddComponent<lose>();
             var canvas = Build.UI("UI Canvas", null, typeof(tap));
-            button = Build.UI("Btn_ChangeSepHero", canvas, typeof(changeSepHeroBtn));
-            button.SetActive(false);
+            Build.UI("Btn_ChangeSepHero", canvas, typeof(changeSepHeroBtn)).SetActive(false);
             var ring = Tile(6, 0, typeof(ring)).GetComponent<ring>();
             ring.sepHero = new List<GameObject> { null, null };
             ring.sepHeroPos = new List<Vector3> { new Vector3(2, 1, -4), new Vector3(6, 1, -4) };
         });
+    }
+
+    [Fact]
+    public void RingSplitsTheBlockIntoHalvesThatSwapControlAndRejoin()
+    {
+        GameObject h1 = null, h2 = null;
+        var hero = Split((a, b) => { h1 = a; h2 = b; a.AddComponent<combine>(); });
+        var button = GameObject.Find("UI Canvas").transform.Find("Btn_ChangeSepHero").gameObject;
         Roll(KeyCode.RightArrow);
         Roll(KeyCode.RightArrow);
         Engine.Seconds(0.2f);
@@ -296,5 +302,39 @@ public class MechanicsTests : Play
         Assert.True(Engine.Until(() => !hide.activeSelf, 3));
         Assert.True(camera.orthographicSize < 7);
         Assert.True(hero.GetComponent<roll>().enabled);
+    }
+
+    [Fact]
+    public void HalfTakesADoorAndHalvesInOneColumnRejoinAlongZ()
+    {
+        GameObject far = null, h1 = null, h2 = null;
+        var hero = Split((a, b) =>
+        {
+            h1 = a;
+            h2 = b;
+            Build.Obj("Rejoin", null, default, typeof(combineSepHero));
+            Button<moveButton>("Btn_Up");
+            far = Tile(0, -4, typeof(TransferDoor));
+            Tile(4, -4, typeof(TransferDoor)).GetComponent<TransferDoor>().anotherDoor = far;
+        });
+        Roll(KeyCode.RightArrow);
+        Roll(KeyCode.RightArrow);
+        Engine.Seconds(0.6f);
+        Engine.Click(GameObject.Find("Btn_Up"));
+        Engine.Until(() => h1.GetComponent<sepHeroRoll>().isrolling);
+        Engine.Until(() => !h1.GetComponent<sepHeroRoll>().isrolling);
+        Assert.Equal(new Vector3(2, 1, -2), h1.transform.position);
+        Engine.Hold(KeyCode.Space);
+        Engine.Frame();
+        Engine.Release(KeyCode.Space);
+        RollHalf(h2, KeyCode.LeftArrow);
+        Assert.True(Engine.Until(() => h2.GetComponent<sepHeroRoll>().canMove, 1.2f));
+        Assert.Equal(far.transform.position + new Vector3(0, 1.25f, 0), h2.transform.position);
+        RollHalf(h2, KeyCode.RightArrow);
+        Assert.True(hero.activeSelf);
+        Assert.False(h1.activeSelf || h2.activeSelf);
+        Assert.Equal(new Vector3(2, 1, -3), hero.transform.position);
+        Assert.Equal(new Vector3(270, 0, 0), hero.transform.eulerAngles);
+        Assert.Equal(roll.condition.verlie, hero.GetComponent<roll>().con);
     }
 }
