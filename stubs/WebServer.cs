@@ -35,8 +35,10 @@ namespace Host
                 HttpListenerContext context;
                 try { context = await listener.GetContextAsync(); }
                 catch (Exception) { return; }
+                context.Request.InputStream.CopyTo(Stream.Null);
                 string path = Path.Combine(folder, context.Request.Url.AbsolutePath.TrimStart('/'));
                 using var response = context.Response;
+                response.KeepAlive = false;
                 if (File.Exists(path))
                 {
                     var body = File.ReadAllBytes(path);
