@@ -45,14 +45,10 @@ public class LevelUiTests : Play
         Assert.False(PausePanel.activeSelf || blur.enabled);
         Assert.Equal(1, Time.timeScale);
 
-        Engine.Hold(KeyCode.Escape);
-        Engine.Frame(2);
-        Engine.Release(KeyCode.Escape);
+        Press(KeyCode.Escape, 2);
         Assert.True(PausePanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Engine.Hold(KeyCode.Escape);
-        Engine.Frame();
-        Engine.Release(KeyCode.Escape);
+        Press(KeyCode.Escape);
         Assert.Equal(1, Time.timeScale);
         foreach (var k in new[] { KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.DownArrow, KeyCode.DownArrow }) Roll(k);
         Engine.Frame();

@@ -171,9 +171,7 @@ public class MechanicsTests : Play
         Assert.Equal(new Vector3(2, 1, -2), h1.transform.position);
         Assert.Equal(3, GameUI.move);
 
-        Engine.Hold(KeyCode.Space);
-        Engine.Frame();
-        Engine.Release(KeyCode.Space);
+        Press(KeyCode.Space);
         Assert.Same(h2, moveButton.objInControl);
         Engine.Click(button);
         Engine.Frame();
@@ -182,9 +180,7 @@ public class MechanicsTests : Play
         Engine.Frame();
         Assert.Same(h2, moveButton.objInControl);
         RollHalf(h2, KeyCode.LeftArrow);
-        Engine.Hold(KeyCode.Space);
-        Engine.Frame();
-        Engine.Release(KeyCode.Space);
+        Press(KeyCode.Space);
         RollHalf(h1, KeyCode.DownArrow);
 
         Assert.True(hero.activeSelf);
@@ -324,9 +320,7 @@ public class MechanicsTests : Play
         Engine.Until(() => h1.GetComponent<sepHeroRoll>().isrolling);
         Engine.Until(() => !h1.GetComponent<sepHeroRoll>().isrolling);
         Assert.Equal(new Vector3(2, 1, -2), h1.transform.position);
-        Engine.Hold(KeyCode.Space);
-        Engine.Frame();
-        Engine.Release(KeyCode.Space);
+        Press(KeyCode.Space);
         RollHalf(h2, KeyCode.LeftArrow);
         Assert.True(Engine.Until(() => h2.GetComponent<sepHeroRoll>().canMove, 1.2f));
         Assert.Equal(far.transform.position + new Vector3(0, 1.25f, 0), h2.transform.position);

@@ -38,6 +38,14 @@ public abstract class Play : IDisposable
         return hero;
     }
 
+    /// <summary>Holds the key for the given frames, then lets it go.</summary>
+    protected static void Press(KeyCode key, int frames = 1)
+    {
+        Engine.Hold(key);
+        Engine.Frame(frames);
+        Engine.Release(key);
+    }
+
     /// <summary>Holds the key until its roll has started, then lets the roll end.</summary>
     protected static void Roll(KeyCode key)
     {
