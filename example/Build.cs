@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -57,7 +58,7 @@ public static class Build
         var border = Obj("Border");
         GameObject hero = null;
         for (int r = -1; r <= rows.Length; r++)
-            for (int c = -1; c <= Width(rows); c++)
+            for (int c = -1; c <= rows.Max(row => row.Length); c++)
             {
                 char cell = r >= 0 && r < rows.Length && c >= 0 && c < rows[r].Length ? rows[r][c] : ' ';
                 var at = new Vector3(2 * c, 0, -2 * r);
@@ -73,13 +74,6 @@ public static class Build
                 if (cell == 'S') hero = Hero(at + new Vector3(0, 2, 0));
             }
         return hero;
-    }
-
-    static int Width(string[] rows)
-    {
-        int w = 0;
-        foreach (var r in rows) w = Math.Max(w, r.Length);
-        return w;
     }
 
     /// <summary>The 2x2x4 block: Hero carries roll (off until land enables it) and land; its child
