@@ -16,7 +16,7 @@ public class GameInitScript : MonoBehaviour
         set { highestLevel = value; }
     }
 
-    private static int highestLevel;
+    private static int highestLevel = 1;
 
     void Start()
     {

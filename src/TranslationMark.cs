@@ -40,11 +40,12 @@ public class TranslationMark : MonoBehaviour {
     }
     IEnumerator trans() {
         float time = 0;
-        // Speed is 2 / complete_time units per second, so about 2 units over 0.2 s; 43 and 47
-        // together decide the final cell.
-        while (time <= complete_time) {
-            hero.transform.position += d * Time.deltaTime * (2 / complete_time);
-            time += Time.deltaTime;
+        // Speed is 2 / complete_time units per second; the last step moves only for the time left
+        // of complete_time, so the block slides exactly 2 units, one cell.
+        while (time < complete_time) {
+            float step = Mathf.Min(Time.deltaTime, complete_time - time);
+            hero.transform.position += d * step * (2 / complete_time);
+            time += step;
             yield return null;
         }
         // Snap to whole units, since frame-based steps leave fractional drift.

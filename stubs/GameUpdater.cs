@@ -1,6 +1,7 @@
 // Small working replacement for the newx asset-bundle updater: reads url/version.txt (a line a
 // bundle: name and size in bytes) and downloads each bundle whose copy under
 // persistentDataPath/localFolder is missing or of another size, raising its events from frames.
+// Its object belongs to the scene that asked for it, so a scene loaded again gets a fresh updater.
 using System;
 using System.Collections;
 using System.IO;
@@ -28,9 +29,7 @@ namespace newx
             {
                 if (!updater)
                 {
-                    var host = new GameObject("GameUpdater");
-                    DontDestroyOnLoad(host);
-                    updater = host.AddComponent<GameUpdater>();
+                    updater = new GameObject("GameUpdater").AddComponent<GameUpdater>();
                 }
                 return updater;
             }

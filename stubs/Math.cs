@@ -128,6 +128,7 @@ namespace UnityEngine
         public static float Sin(float f) => (float)Math.Sin(f);
         public static int Max(int a, int b) => Math.Max(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Clamp01(float t) => Math.Clamp(t, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }

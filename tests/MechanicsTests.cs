@@ -112,6 +112,10 @@ public class MechanicsTests : Play
         Assert.False(hero.GetComponent<roll>().canMove);
         Assert.True(Engine.Until(() => hero.GetComponent<roll>().canMove, 1));
         Assert.Equal(new Vector3(8, 2, 0), hero.transform.position);
+        // The slide ends on the row's last tile without reaching the border beyond it.
+        Assert.False(hero.GetComponentInChildren<lose>().flag);
+        Roll(KeyCode.LeftArrow);
+        Assert.Equal(new Vector3(5, 1, 0), hero.transform.position);
     }
 
     static GameObject Half(string name)

@@ -101,18 +101,17 @@ public class MenuTests : Play
     [Fact]
     public void UnlockedLevelsShowTheirNumberAndLoadLockedOnesDoNot()
     {
-        GameInitScript.HighestLevel = 2;
         Start("SelectLevel", () =>
         {
-            foreach (var n in new[] { "2", "3" })
+            foreach (var n in new[] { "1", "2" })
             {
                 var button = Build.UI("Select" + n, null, typeof(selectLevel));
                 Build.Text("Text", button, n);
                 Build.UI("lock", button, typeof(Image));
             }
         });
-        var open = GameObject.Find("Select2").transform;
-        var locked = GameObject.Find("Select3").transform;
+        var open = GameObject.Find("Select1").transform;
+        var locked = GameObject.Find("Select2").transform;
         Assert.False(open.Find("lock").gameObject.activeSelf);
         Assert.True(open.Find("Text").gameObject.activeSelf);
         Assert.False(locked.Find("Text").gameObject.activeSelf);
@@ -122,7 +121,7 @@ public class MenuTests : Play
         Assert.Equal("SelectLevel", Active);
         Engine.Click(open.gameObject);
         Engine.Frame();
-        Assert.Equal("Level2", Active);
+        Assert.Equal("Level1", Active);
     }
 
     [Fact]

@@ -72,6 +72,8 @@ public class NetworkTests : Play
             Build.UI("Btn_Exit", panel).SetActive(false);
             Build.UI("Btn_Update", panel, typeof(BeginUpdateBtn));
         });
+        // Loaded again, as returning to the menu does: the updater of the first load is gone with it.
+        Engine.Load("BeginMenu");
         var panel = GameObject.Find("UpdatePanel").transform;
         Engine.Click(GameObject.Find("Btn_Update"));
         Assert.False(panel.Find("Btn_Update").gameObject.activeSelf || panel.Find("Btn_No").gameObject.activeSelf);

@@ -16,7 +16,7 @@ public abstract class Play : IDisposable
         Engine.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "block-tests", Guid.NewGuid().ToString("N"));
         GameInitScript.levelInfo.Clear();
-        GameInitScript.HighestLevel = 0;
+        GameInitScript.HighestLevel = 1;
         GameUI.move = 0;
         roll.isrolling = false;
         win.isWin = false;
