@@ -93,10 +93,7 @@ public class LevelTests : Play
     [Fact]
     public void LyingHalfOffTheBoardFallsAndRestartsTheLevel()
     {
-        Engine.Scenes.Add(("Level1", () => { Build.LevelUI(); Build.Board("S.", ".G"); }));
-        Engine.Load("Level1");
-        var hero = GameObject.Find("Hero");
-        Engine.Until(() => hero.GetComponent<roll>().enabled);
+        var hero = Level(() => { Build.LevelUI(); Build.Board("S.", ".G"); });
         Roll(KeyCode.RightArrow);
         Assert.Equal("1", Shown("Text_StepNum"));
         var body = hero.transform.Find("anim_Hero");

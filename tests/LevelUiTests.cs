@@ -30,8 +30,8 @@ public class LevelUiTests : Play
     {
         Level1(() =>
         {
-            Button<PausePanel>("Btn_Pause", GameObject.Find("FrontUI Canvas"));
-            var root = Button<PausePanel>("PausePanel_Root", GameObject.Find("FrontUI Canvas").transform.Find("PausePanel").gameObject);
+            Button<PausePanel>("Btn_Pause", Front);
+            var root = Button<PausePanel>("PausePanel_Root", PausePanel);
             Button<ReturnToGmaeBtn>("Btn_Return", root.gameObject);
         });
         var blur = GameObject.Find("UICamera").GetComponent<Blur>();
@@ -98,7 +98,7 @@ public class LevelUiTests : Play
     {
         Level1(() =>
         {
-            var sound = Button<Image>("Btn_Sound", GameObject.Find("FrontUI Canvas").transform.Find("PausePanel").gameObject);
+            var sound = Button<Image>("Btn_Sound", PausePanel);
             sound.gameObject.AddComponent<SoundBtn>();
             Build.Audio("BgSound", "buttonclick");
             var controller = Build.Obj("Audio Controller", null, default, typeof(SoundController));
@@ -120,7 +120,7 @@ public class LevelUiTests : Play
     {
         var hero = Level1(() =>
         {
-            Button<Image>("Btn_ChangeMoveMode", GameObject.Find("FrontUI Canvas").transform.Find("PausePanel").gameObject)
+            Button<Image>("Btn_ChangeMoveMode", PausePanel)
                 .gameObject.AddComponent<ChangeMoveModeBtn>();
             var arrows = Build.UI("MoveBtn", null);
             Button<moveButton>("Btn_Right", arrows);
