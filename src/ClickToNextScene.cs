@@ -20,8 +20,8 @@ public class ClickToNextScene : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Clicks during the first second after load are ignored.
-        if (Time.timeSinceLevelLoad < 1.0f)
+        // Clicks during the first second after load, or once the load has begun, are ignored.
+        if (Time.timeSinceLevelLoad < 1.0f || async != null)
             return;
         async = SceneManager.LoadSceneAsync("SelectLevel");
         // Loads in the background but holds activation until the fade completes.

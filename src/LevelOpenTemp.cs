@@ -23,6 +23,7 @@ public class LevelOpenTemp : MyButton
 
     protected override void ConcreteClickEvent()
     {
+        if (async != null) return;
         async = SceneManager.LoadSceneAsync("Level" + sceneNum);
         // The scene loads in the background but activates only after the fade ends.
         async.allowSceneActivation = false;

@@ -24,6 +24,7 @@ public class SelectLevelBtn : MyButton
 
     protected override void ConcreteClickEvent()
     {
+        if (async != null) return;
         StartCoroutine(FadeAndLoad());
         // Loading runs during the fade but is held back from activating until the fade ends.
         async = SceneManager.LoadSceneAsync(levelName);

@@ -49,9 +49,9 @@ public class WebController : MonoBehaviour
        if (w.error != null)
        {
 	        print(w.error);
-            yield return null;
+            yield break;
        }
-        // The callback receives the response body as text.
+        // Only a request without error calls back, with the response body as text.
         func(w.text);
    }
     

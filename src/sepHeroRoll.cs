@@ -68,6 +68,7 @@ public class sepHeroRoll : MonoBehaviour {
                     sepOther.GetComponent<sepHeroRoll>().enabled = true;
                     sepOther.GetComponent<FXManage>().PlayAnim();
                     this.enabled = false;
+                    return;
                 }
 
             }

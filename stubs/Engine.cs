@@ -90,7 +90,8 @@ namespace Host
         static void OneFrame()
         {
             frame++;
-            foreach (var op in loads.Where(op => op.allowSceneActivation).ToList())
+            // As in Unity, an operation held back from activation holds back those queued after it.
+            foreach (var op in loads.TakeWhile(op => op.allowSceneActivation).ToList())
             {
                 loads.Remove(op);
                 op.isDone = true;

@@ -175,8 +175,12 @@ public class MechanicsTests : Play
         Assert.Equal(new Vector3(2, 1, -2), h1.transform.position);
         Assert.Equal(3, GameUI.move);
 
+        // An arrow held with the switch key moves neither half.
+        Engine.Hold(KeyCode.UpArrow);
         Press(KeyCode.Space);
+        Engine.Release(KeyCode.UpArrow);
         Assert.Same(h2, moveButton.objInControl);
+        Assert.Equal(3, GameUI.move);
         Engine.Click(button);
         Engine.Frame();
         Assert.Same(h1, moveButton.objInControl);

@@ -25,6 +25,7 @@ public class MenuTests : Play
         Engine.Seconds(1);
         Engine.Click(title);
         Engine.Seconds(0.2f);
+        Engine.Click(title);
         Assert.True(fade.gameObject.activeSelf && fade.color.a > 0.3f);
         Assert.Equal("BeginMenu", Active);
         Assert.True(Engine.Until(() => Active == "SelectLevel", 1));
@@ -145,6 +146,7 @@ public class MenuTests : Play
         Engine.Click(GameObject.Find("Button_Level3"));
         Assert.True(GameObject.Find("buttonclick").GetComponent<AudioSource>().isPlaying);
         Engine.Frame(5);
+        Engine.Click(GameObject.Find("Button_Level3"));
         Assert.True(fade.gameObject.activeSelf);
         Assert.Equal("SelectLevel", Active);
         Assert.True(Engine.Until(() => Active == "Level3", 0.4f));
@@ -152,6 +154,7 @@ public class MenuTests : Play
         Engine.Load("SelectLevel");
         Engine.Click(GameObject.Find("Level4"));
         Engine.Frame(15);
+        Engine.Click(GameObject.Find("Level4"));
         Assert.Equal("SelectLevel", Active);
         Assert.True(Engine.Until(() => Active == "Level4", 0.4f));
     }

@@ -10,9 +10,9 @@ using Xunit;
 /// <summary>Jobs 32-34: the web request and the asset update, against servers on 127.0.0.1.</summary>
 public class NetworkTests : Play
 {
-    static bool Wait(Func<bool> condition)
+    static bool Wait(Func<bool> condition, int tries = 500)
     {
-        for (int i = 0; i < 500 && !condition(); i++)
+        for (int i = 0; i < tries && !condition(); i++)
         {
             Engine.Frame();
             Thread.Sleep(10);
@@ -33,13 +33,16 @@ public class NetworkTests : Play
     {
         using var server = Serve(("login", "{\"status\":1,\"data\":{\"token\":\"t1\",\"highestLevel\":3,\"levels\":{\"2\":{\"star\":3,\"least_step\":20}}}}"));
         PlayerPrefs.SetString("server", server.Address);
-        string got = null, posted = null;
+        string got = null, posted = null, missed = null;
+        WebController.Send("/missing", null, s => missed = s);
         WebController.Send("/login", null, s => got = s);
         var form = new WWWForm();
         form.AddField("phone", "13800000000");
         WebController.Send("/login", form, s => posted = s);
         Assert.True(Wait(() => got != null && posted != null));
         Assert.Equal(got, posted);
+        // A request that fails, sent first, calls back nothing.
+        Assert.False(Wait(() => missed != null, 50));
         var reply = JsonConvert.DeserializeObject<LoginInfoJson>(got);
         Assert.Equal(1, reply.status);
         Assert.Equal(3, reply.data.highestLevel);
