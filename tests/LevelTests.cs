@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-/// <summary>Jobs 1-5: playing Level1.</summary>
+/// <summary>Playing Level1.</summary>
 public class LevelTests : Play
 {
     [Fact]

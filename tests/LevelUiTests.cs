@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-/// <summary>Jobs 22-31: the in-level UI and the small parts.</summary>
+/// <summary>The in-level UI and the small parts.</summary>
 public class LevelUiTests : Play
 {
     static GameObject Level1(Action extra) => Level(() => { Build.Level1(); extra(); });

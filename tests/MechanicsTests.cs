@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6-14: tiles and mechanisms, met through the block's box overlaps.</summary>
+/// <summary>Tiles and mechanisms, met through the block's box overlaps.</summary>
 public class MechanicsTests : Play
 {
     static void Board(params string[] rows)

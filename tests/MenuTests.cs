@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15-21: title, select screens and their buttons.</summary>
+/// <summary>Title, select screens and their buttons.</summary>
 public class MenuTests : Play
 {
     [Fact]

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 32-34: the web request and the asset update, against servers on 127.0.0.1.</summary>
+/// <summary>The web request and the asset update, against servers on 127.0.0.1.</summary>
 public class NetworkTests : Play
 {
     static bool Wait(Func<bool> condition, int tries = 500)
