@@ -16,7 +16,7 @@ public class ChangeMoveModeBtn : MyButton
         {
             if (!_instance)
             {
-                _instance = FindObjectOfType(typeof(ChangeMoveModeBtn)) as ChangeMoveModeBtn;
+                _instance = FindObjectOfType<ChangeMoveModeBtn>();
             }
 
             return _instance;
