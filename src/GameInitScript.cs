@@ -47,8 +47,7 @@ public class GameInitScript : MonoBehaviour
         else
             levelInfo.Add(level, info);
         // The whole dictionary is serialized and rewritten on every set.
-        var jsonConven = Newtonsoft.Json.JsonConvert.SerializeObject(levelInfo);
-        ES2.Save(jsonConven, "LevelInfo");
+        ES2.Save(Newtonsoft.Json.JsonConvert.SerializeObject(levelInfo), "LevelInfo");
     }
 }
 
