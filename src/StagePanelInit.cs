@@ -14,23 +14,23 @@ public class StagePanelInit : MonoBehaviour, IPointerClickHandler {
             smallStageNum = 5;
             bigStageNum--;
         }
-        string geshu = string.Empty;
+        string bigStageText = string.Empty;
         transform.Find("Text_SmallStage").gameObject.GetComponent<Text>().text = smallStageNum.ToString();
         // A big stage outside 1–10 leaves the label empty.
         switch (bigStageNum)
         {
-            case 1: geshu = "Ⅰ"; break;
-            case 2: geshu = "Ⅱ"; break;
-            case 3: geshu = "Ⅲ"; break;
-            case 4: geshu = "Ⅳ"; break;
-            case 5: geshu = "Ⅴ"; break;
-            case 6: geshu = "Ⅵ"; break;
-            case 7: geshu = "Ⅶ"; break;
-            case 8: geshu = "Ⅷ"; break;
-            case 9: geshu = "Ⅸ"; break;
-            case 10: geshu = "Ⅹ"; break;
+            case 1: bigStageText = "Ⅰ"; break;
+            case 2: bigStageText = "Ⅱ"; break;
+            case 3: bigStageText = "Ⅲ"; break;
+            case 4: bigStageText = "Ⅳ"; break;
+            case 5: bigStageText = "Ⅴ"; break;
+            case 6: bigStageText = "Ⅵ"; break;
+            case 7: bigStageText = "Ⅶ"; break;
+            case 8: bigStageText = "Ⅷ"; break;
+            case 9: bigStageText = "Ⅸ"; break;
+            case 10: bigStageText = "Ⅹ"; break;
         }
-        transform.Find("Text_BigStage").gameObject.GetComponent<Text>().text = geshu;
+        transform.Find("Text_BigStage").gameObject.GetComponent<Text>().text = bigStageText;
 	}
 
     public void OnPointerClick(PointerEventData eventData)
