@@ -54,7 +54,7 @@ public class TransferDoor : MonoBehaviour
         // .material gives this renderer its own instance, so the fade does not change other
         // objects using the same material.
         var material = hero.GetComponentInChildren<MeshRenderer>().material;
-        string diffuseFast = material.shader.name;
+        string originalShaderName = material.shader.name;
         // The alpha fade needs a transparent shader. The original shader is restored by name after
         // fading back in.
         material.shader = Shader.Find("Legacy Shaders/Transparent/Diffuse");
@@ -66,7 +66,7 @@ public class TransferDoor : MonoBehaviour
             {
                 // Movement returns only after both 0.5 s fades, 1 s in total.
                 rl.canMove = true;
-                material.shader = Shader.Find(diffuseFast);
+                material.shader = Shader.Find(originalShaderName);
             });
         });
     }
@@ -77,7 +77,7 @@ public class TransferDoor : MonoBehaviour
         shr.canMove = false;
         canTransfer = false;
         var material = sephero.GetComponentInChildren<MeshRenderer>().material;
-        string diffuseFast = material.shader.name;
+        string originalShaderName = material.shader.name;
         material.shader = Shader.Find("Legacy Shaders/Transparent/Diffuse");
         material.DOFade(0, .5f).OnComplete(() =>
         {
@@ -85,7 +85,7 @@ public class TransferDoor : MonoBehaviour
             material.DOFade(1, .5f).OnComplete(() =>
             {
                 shr.canMove = true;
-                material.shader = Shader.Find(diffuseFast);
+                material.shader = Shader.Find(originalShaderName);
             });
         });
     }
