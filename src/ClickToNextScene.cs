@@ -33,11 +33,11 @@ public class ClickToNextScene : MonoBehaviour, IPointerClickHandler
     {
         fadeImage.gameObject.SetActive(true);
         // Alpha starts below 0 and climbs 0.05 per fixed step, about 22 steps to pass 1.
-        float temp = -.1f;
-        while (temp <= 1.0f)
+        float alpha = -.1f;
+        while (alpha <= 1.0f)
         {
-        temp += .05f;
-        fadeImage.color = new Color(1, 1, 1, temp);
+        alpha += .05f;
+        fadeImage.color = new Color(1, 1, 1, alpha);
         yield return new WaitForFixedUpdate();
         }
         async.allowSceneActivation = true;

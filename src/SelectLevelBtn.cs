@@ -35,11 +35,11 @@ public class SelectLevelBtn : MyButton
     {
         fadeImage.gameObject.SetActive(true);
         // Alpha rises 0.1 per frame, 0 to 1.0, over about 11 frames.
-        float f = -0.1f;
-        while(f <= 0.95f)
+        float alpha = -0.1f;
+        while(alpha <= 0.95f)
         {
-            f += 0.1f;
-            fadeImage.color = new Color(1, 1, 1, f);
+            alpha += 0.1f;
+            fadeImage.color = new Color(1, 1, 1, alpha);
             yield return null;
         }
         async.allowSceneActivation = true;
