@@ -9,7 +9,7 @@ using UnityEngine;
 public class TranslationMark : MonoBehaviour {
     public direction direct;
     static float complete_time = 0.2f;
-    Vector3 d;
+    Vector3 slideDirection;
     GameObject hero;
     AudioSource audio;
     // Use this for initialization
@@ -17,13 +17,13 @@ public class TranslationMark : MonoBehaviour {
         audio = GameObject.Find("TranslationSound").GetComponent<AudioSource>();
         this.hero = GameObject.Find("Hero");
         if (direct == direction.up) {
-            d = new Vector3(0, 0, 1);
+            slideDirection = new Vector3(0, 0, 1);
         } else if (direct == direction.down) {
-            d = new Vector3(0, 0, -1);
+            slideDirection = new Vector3(0, 0, -1);
         } else if (direct == direction.left) {
-            d = new Vector3(-1, 0, 0);
+            slideDirection = new Vector3(-1, 0, 0);
         } else if (direct == direction.right) {
-            d = new Vector3(1, 0, 0);
+            slideDirection = new Vector3(1, 0, 0);
         }
     }
 
@@ -44,7 +44,7 @@ public class TranslationMark : MonoBehaviour {
         // of complete_time, so the block slides exactly 2 units, one cell.
         while (time < complete_time) {
             float step = Mathf.Min(Time.deltaTime, complete_time - time);
-            hero.transform.position += d * step * (2 / complete_time);
+            hero.transform.position += slideDirection * step * (2 / complete_time);
             time += step;
             yield return null;
         }
