@@ -127,15 +127,15 @@ public abstract class CubeRoll : MonoBehaviour
     /// </summary>
     protected float AdjustAngles(float x)
     {
-        float temp = 0;
+        float result = 0;
         // eulerAngles run from 0 to 360. Each band maps to a right angle, and 300 or above (for
         // example 355) wraps to 0.
-        if (x < 50) { temp = 0; }
-        if (x > 50 && x < 150) { temp = 90; }
-        if (x > 150 && x < 230) { temp = 180; }
-        if (x > 230 && x < 300) { temp = 270; }
+        if (x < 50) { result = 0; }
+        if (x > 50 && x < 150) { result = 90; }
+        if (x > 150 && x < 230) { result = 180; }
+        if (x > 230 && x < 300) { result = 270; }
         canMove = true;
-        return temp;
+        return result;
     }
 
     /// <summary>

@@ -217,19 +217,19 @@ public class sepHeroRoll : MonoBehaviour {
     /// give 0.
     /// </summary>
     private float adjust(float x) {
-        float num = 0;
+        float result = 0;
         if (x < 50) {
-            num = 0;
+            result = 0;
         }
         if (x > 50 && x < 150) {
-            num = 90;
+            result = 90;
         }
         if (x > 150 && x < 230) {
-            num = 180;
+            result = 180;
         }
         if (x > 230 && x < 300) {
-            num = 270;
+            result = 270;
         }
-        return num;
+        return result;
     }
 }
