@@ -8,12 +8,10 @@ public class ReGameBtn : MyButton
     {
        
         // Resets the move count and timeScale, because a restart may come from the paused state.
-        System.Action action = () => {
+        StartCoroutine(MyInvoke.Delay(() => {
             GameUI.move = 0;
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             Time.timeScale = 1;
-        };
-
-        StartCoroutine(MyInvoke.Delay(action, 0.2f));
+        }, 0.2f));
     }
 }

@@ -7,12 +7,10 @@ public class ReturnToSelectLevel : MyButton
     protected override void ConcreteClickEvent()
     {
         // Saves the current level so the selection screen can return to it.
-        System.Action action = ()=>{
+        StartCoroutine(MyInvoke.Delay(()=>{
             PlayerPrefs.SetInt("currentLevel", win.level);
             SceneManager.LoadScene(1);
             Time.timeScale = 1;
-        };
-
-        StartCoroutine(MyInvoke.Delay(action, 0.2f));
+        }, 0.2f));
     }
 }
